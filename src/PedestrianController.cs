@@ -1,0 +1,50 @@
+using UnityEngine;
+
+public class PedestrianController : MonoBehaviour
+{
+	protected Animator animator;
+
+	private float speed;
+	public float direction;
+	private Locomotion locomotion;
+
+	private Rigidbody body;
+
+	private void Start()
+	{
+		body = GetComponent<Rigidbody>();
+
+		animator = GetComponent<Animator>();
+
+		locomotion = new Locomotion(animator);
+
+		TSTrafficAI tSTrafficAI = GetComponent<TSTrafficAI>();
+        tSTrafficAI.OnUpdateAI = OnAIUpdate;
+        tSTrafficAI.UpdateCarSpeed = UpdateSpeed;
+	}
+
+	private void UpdateSpeed(out float carSpeed)
+	{
+		carSpeed = body.velocity.z;
+	}
+
+	private void OnAIUpdate(float steering, float brake, float throttle, bool isUpSideDown)
+	{
+		speed = Mathf.Clamp01(throttle - brake);
+
+		direction = steering;
+	}
+
+	private void Update()
+	{
+		if (animator)
+		{
+			if (body.constraints != RigidbodyConstraints.FreezeRotation)
+			{
+				body.constraints = RigidbodyConstraints.FreezeRotation;
+			}
+
+			locomotion.Do(speed, 45f * direction);
+		}
+	}
+}
