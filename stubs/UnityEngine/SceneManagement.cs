@@ -1,0 +1,16 @@
+// Stand-in for UnityEngine.SceneManagement: a load happens at the end of the frame (see Engine).
+namespace UnityEngine.SceneManagement
+{
+    public static class SceneManager
+    {
+        public static void LoadScene(int sceneBuildIndex) { Engine.RequestLoad(sceneBuildIndex); }
+        public static void LoadScene(string sceneName) { Engine.RequestLoad(sceneName); }
+        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return Engine.RequestLoadAsync(sceneBuildIndex); }
+    }
+}
+
+// Stand-in for UnityEngine.Rendering, which FinishLineScript names and uses nothing of.
+namespace UnityEngine.Rendering
+{
+    public enum AmbientMode { Skybox }
+}
