@@ -90,6 +90,7 @@ public class Menus_Script_Handler : MonoBehaviour
         AdsPlugin.Instance.requestBannerAd();
         AdsPlugin.Instance.requestInterstitialAd(MediationSettings.interOnSelectionAdUnitId);
         AdsPlugin.Instance.requestRewardedVideo(MediationSettings.rewardedAdUnitId);
+        msh = this;
         Time.timeScale = 1f;
 
         // The first store flag that is set wins and picks index 0 to 4 in both arrays. If no flag

@@ -1,7 +1,8 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 /// <summary>
-/// The splash flags are not read here. The scene loads at index 1 as soon as Start runs.
+/// The splash flags are not read here. Start asks for the storage permissions, then loads the
+/// scene at index 1.
 /// </summary>
 public class SplashVideo : MonoBehaviour
 {
@@ -13,6 +14,7 @@ public class SplashVideo : MonoBehaviour
 
     void Start()
     {
+        AndroidPermissionsUsage.Instance.InitiatePermissionsUsage();
         SceneManager.LoadScene(1);
     }
 }
