@@ -20,7 +20,17 @@ public static class Program
         Scenes.Register();
         Engine.Play(args.Length > 0 ? args[0] : "0");
         string line;
-        while ((line = Console.ReadLine()) != null && Run(line)) { }
+        while ((line = Console.ReadLine()) != null)
+        {
+            try
+            {
+                if (!Run(line)) break;
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("error: " + e.Message);
+            }
+        }
     }
 
     /// <summary>Runs one command; false for `quit`.</summary>
@@ -122,7 +132,17 @@ public static class Program
 
     static void ShowTree(GameObject go, int depth)
     {
-        List<string> parts = new List<string> { new string(' ', depth * 2) + go.name };
+        Console.WriteLine(new string(' ', depth * 2) + Describe(go));
+        for (int i = 0; i < go.transform.childCount; i++)
+        {
+            GameObject child = go.transform.GetChild(i).gameObject;
+            if (child.activeSelf) ShowTree(child, depth + 1);
+        }
+    }
+
+    static string Describe(GameObject go)
+    {
+        List<string> parts = new List<string> { go.name };
         foreach (Component c in go.GetComponents<Component>())
         {
             if (c is Text text) parts.Add((text.enabled ? "\"" : "(hidden) \"") + text.text + "\" " + text.color);
@@ -131,21 +151,18 @@ public static class Program
             if (c is Slider slider) parts.Add("value " + slider.value.ToString("0.##", CultureInfo.InvariantCulture));
             if (c is AudioSource audio && audio.isPlaying) parts.Add("playing " + (audio.clip ? audio.clip.name : "nothing"));
         }
-        Console.WriteLine(string.Join("  ", parts));
-        for (int i = 0; i < go.transform.childCount; i++)
-        {
-            GameObject child = go.transform.GetChild(i).gameObject;
-            if (child.activeSelf) ShowTree(child, depth + 1);
-        }
+        return string.Join("  ", parts);
     }
 
     /// <summary>The public fields of that object's components.</summary>
     static void ShowFields(GameObject go)
     {
-        Console.WriteLine(go.name + (go.activeInHierarchy ? "" : " (inactive)"));
+        Console.WriteLine(Describe(go) + (go.activeInHierarchy ? "" : "  (inactive)"));
+        Transform unmoved = new Transform();
         foreach (Component c in go.GetComponents<Component>())
             foreach (FieldInfo field in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
-                Console.WriteLine("  " + c.GetType().Name + "." + field.Name + " = " + Format(field.GetValue(c)));
+                if (!(c is Transform) || !Equals(field.GetValue(c), field.GetValue(unmoved)))
+                    Console.WriteLine("  " + c.GetType().Name + "." + field.Name + " = " + Format(field.GetValue(c)));
     }
 
     static string Format(object value)

@@ -267,6 +267,14 @@ namespace UnityEngine
             try { builders[name](); }
             finally { building = false; }
             foreach (Transform root in roots.Except(kept).ToList()) Refresh(root.gameObject);
+            DestroyQueued();
+        }
+
+        static void DestroyQueued()
+        {
+            foreach (Object o in toDestroy.ToList())
+                DestroyNow(o is Component c ? c.gameObject : (GameObject)o);
+            toDestroy.Clear();
         }
 
         public static void PressKey(KeyCode key) { keysDown.Add(key); }
@@ -310,12 +318,7 @@ namespace UnityEngine
 
         static void EndOfFrame()
         {
-            foreach (Object o in toDestroy.ToList())
-            {
-                if (o is GameObject g) DestroyNow(g);
-                else if (o is Component c) DestroyNow(c.gameObject);
-            }
-            toDestroy.Clear();
+            DestroyQueued();
             if (pendingAsync != null)
             {
                 pendingAsync.progress = 0.9f;
