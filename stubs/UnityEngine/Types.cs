@@ -86,7 +86,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { values[key] = value; }
         public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
         public static void SetFloat(string key, float value) { values[key] = value; }
-        public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
         public static void SetString(string key, string value) { values[key] = value; }
         public static void Save() { }
         public static void DeleteAll() { values.Clear(); }
@@ -106,7 +105,7 @@ namespace UnityEngine
         public static void Quit() { Console.WriteLine("quit"); }
     }
 
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum KeyCode { Escape = 27 }
 
     public static class Input
     {
