@@ -326,11 +326,11 @@ public static class Scenes
         walker.GetComponent<TSTrafficAI>().steering = 0.2f;
     }
 
-    /// <summary>A rewarded-video offer with its own countdown on a timer text inside.</summary>
+    /// <summary>A rewarded-video offer with its own countdown text directly inside, so the countdown's end hides the offer.</summary>
     static GameObject VideoOffer(string name, GameObject canvas, string text)
     {
         GameObject offer = Label(name, canvas, text, false).gameObject;
-        RewardTimer timer = Make("Countdown", Make("TimerPanel", offer), true, typeof(Text), typeof(RewardTimer)).GetComponent<RewardTimer>();
+        RewardTimer timer = Make("Countdown", offer, true, typeof(Text), typeof(RewardTimer)).GetComponent<RewardTimer>();
         timer.TimerText = timer.GetComponent<Text>();
         timer.TimerVal = 10;
         return offer;

@@ -290,6 +290,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
         Time.timeScale = 1f;
         level_fail_dailoug ();
         RewardedVideoDialogue.SetActive (false);
+        RewardedVideoDialogue_timeover.SetActive (false);
     }
 
     #region Rewarded Video

@@ -112,7 +112,13 @@ public class RaceTests : Play
         Career();
         Run("wait 57", "wait 11.5");
         Assert.True(Shown("TimeOverReason"));
+        Assert.False(Shown("TimeOverVideoOffer"));
         Assert.False(Shown("HitReason"));
+
+        Engine.Reset();
+        Career(1, "wait 57", "tap Gameplay_Script_Handler.CrossButton");
+        Assert.True(Shown("TimeOverReason"));
+        Assert.False(Shown("TimeOverVideoOffer"));
 
         Engine.Reset();
         Career(1, "hit Car0 TrafficCar1", "hit Car0 TrafficCar1", "hit Car0 TrafficCar1", "hit Car0 TrafficCar1", "wait 2.2", "tap Gameplay_Script_Handler.CrossButton");
