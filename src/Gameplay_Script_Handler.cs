@@ -560,6 +560,8 @@ public class Gameplay_Script_Handler : MonoBehaviour
         PlayerPrefs.SetInt("RatedByUser", 1);
         level_complete_canvas.SetActive(true);
         primary_Canvas.SetActive(false);
+        StartCoroutine(delayedTimeScaler_CompleteFail());
+        XpCalculate();
     }
 
     public void hide_all_game_play_buttons ()
@@ -677,6 +679,8 @@ public class Gameplay_Script_Handler : MonoBehaviour
         }
         level_complete_canvas.SetActive (true);
         primary_Canvas.SetActive (false);
+        StartCoroutine (delayedTimeScaler_CompleteFail ());
+        XpCalculate ();
     }
 
     public void dont_like_rate ()
@@ -688,6 +692,8 @@ public class Gameplay_Script_Handler : MonoBehaviour
         rate_us_dialoug.SetActive (false);
         level_complete_canvas.SetActive (true);
         primary_Canvas.SetActive (false);
+        StartCoroutine (delayedTimeScaler_CompleteFail ());
+        XpCalculate ();
     }
 
     /// <summary>

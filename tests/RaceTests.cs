@@ -257,6 +257,8 @@ public class RaceTests : Play
         Assert.Contains("url https://play.google.com/store/apps/details?id=", Run("tap Gameplay_Script_Handler.rateUSButton"));
         Assert.Equal(1, Pref("RatedByUser"));
         Assert.True(Shown("LevelCompleteCanvas"));
+        Assert.Contains("ads: show interstitial", Run("wait 2"));
+        Assert.Equal(2200, Pref("XP"));
 
         Engine.Reset();
         Career(3, "enter FinishLine PlayerCollider", "wait 9");
