@@ -59,6 +59,7 @@ public static class Scenes
         GameObject manager = Make("MenuManager");
         Menus_Script_Handler menu = manager.AddComponent<Menus_Script_Handler>();
         VehicleSelection garage = manager.AddComponent<VehicleSelection>();
+        garage.Menus_Script = menu;
         garage.enabled = false;
         InAppResults results = manager.AddComponent<InAppResults>();
         IAPPlugin billing = manager.AddComponent<IAPPlugin>();
@@ -141,8 +142,8 @@ public static class Scenes
             Make("Selected", preset, false);
         menu.volumeSilder_ref = Add<Slider>("VolumeSlider", menu.settings_Dialoug);
         menu.musicSilder_ref = Add<Slider>("MusicSlider", menu.settings_Dialoug);
-        menu.volumeSilder_ref.onValueChanged.AddListener(v => { if (sound) sound.changeVolume(); });
-        menu.musicSilder_ref.onValueChanged.AddListener(v => { if (sound) sound.changeMusic_Vol(); });
+        menu.volumeSilder_ref.onValueChanged.AddListener(v => SoundManager_Script._instance.changeVolume());
+        menu.musicSilder_ref.onValueChanged.AddListener(v => SoundManager_Script._instance.changeMusic_Vol());
 
         menu.Store_Dialoug = Make("StoreDialogue", canvas, false);
         menu.removeadsButton_Inapp = Add<Button>("BuyRemoveAds", menu.Store_Dialoug);

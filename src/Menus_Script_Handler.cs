@@ -307,6 +307,7 @@ public class Menus_Script_Handler : MonoBehaviour
             SoundManager_Script._instance.buttonClickSound();
         }
         unlocklevel_Dialogue.SetActive(false);
+        unlockBus_Dialogue.SetActive(false);
         unlockeverthing_Dialogue.SetActive(false);
 
 

@@ -318,6 +318,7 @@ public class VehicleSelection : MonoBehaviour
         main_menu_screen.SetActive(true);
         truckselection.SetActive(false);
         garage.SetActive(false);
+        Menus_Script.inLevelSelection = false;
 
 
         // The interstitial is skipped when RemoveAds is 1.

@@ -50,6 +50,8 @@ public class MenuTests : Play
         Assert.False(Shown("UnlockCarsOffer"));
         Run("wait 1");
         Assert.True(Shown("UnlockCarsOffer"));
+        Run("tap Menus_Script_Handler.Inapp_Dialoue_cross");
+        Assert.False(Shown("UnlockCarsOffer"));
 
         Run("tap Menus_Script_Handler.PlayLevel 4");
         Assert.True(Shown("LevelSelection"));
@@ -200,7 +202,7 @@ public class MenuTests : Play
     [Fact]
     public void SettingsApplyAndSaveVolumeMusicAndQuality()
     {
-        Launch("tap Menus_Script_Handler.settingsDialoug true");
+        Career(1, "tap Gameplay_Script_Handler.home", "wait 3", "tap Menus_Script_Handler.settingsDialoug true");
         Assert.True(Shown("SettingsDialogue"));
         Run("slide VolumeSlider 0.3", "slide MusicSlider 0.5", "tap Menus_Script_Handler.changeQuality_Settings 2");
         Assert.Equal(0.3f, AudioListener.volume);
@@ -326,7 +328,7 @@ public class MenuTests : Play
     {
         Launch("tap Menus_Script_Handler.SinglePlayer_Mode", "key Escape");
         Assert.False(Shown("ExitDialogue"));
-        Run("tap Menus_Script_Handler.backlevelButton");
+        Run("tap Menus_Script_Handler.PlayLevel 1", "tap Menus_Script_Handler.DesertSelect", "tap VehicleSelection.BackButton");
         Assert.Contains("ads: show interstitial", Run("key Escape"));
         Assert.True(Shown("ExitDialogue"));
         Run("tap Menus_Script_Handler.no");
