@@ -91,7 +91,8 @@ public static class Program
         Component component = All().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Component>())
             .FirstOrDefault(c => c.GetType().Name == parts[0]);
         MethodInfo method = component?.GetType().GetMethods().FirstOrDefault(m => m.Name == parts[1] && m.GetParameters().Length == args.Length);
-        if (method == null)
+        // No button calls the purchase's grant: only a paid purchase reaches it.
+        if (method == null || target == "VehicleSelection.UnlockAllCarMech")
         {
             Console.WriteLine("no active " + target);
             return;
