@@ -43,8 +43,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform;
 
-        public GameObject(string name) : this(name, new Type[0]) { }
-
         public GameObject(string name, params Type[] componentTypes)
         {
             this.name = name;
@@ -97,10 +95,8 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public bool CompareTag(string tag) { return gameObject.CompareTag(tag); }
     }
 
     /// <summary>Keeps the values set on it; no matrix maths.</summary>

@@ -61,7 +61,6 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random source = new System.Random();
-        public static void InitState(int seed) { source = new System.Random(seed); }
         /// <summary>The maximum is excluded.</summary>
         public static int Range(int min, int max) { return max <= min ? min : source.Next(min, max); }
     }

@@ -5,14 +5,10 @@ using System.Linq;
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
 
     public class UnityEvent
     {
-        readonly List<UnityAction> listeners = new List<UnityAction>();
-        public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void Invoke() { foreach (UnityAction call in listeners.ToList()) call(); }
     }
 
     public class UnityEvent<T0>
@@ -46,7 +42,6 @@ namespace UnityEngine.UI
     public class Button : Behaviour
     {
         public bool interactable = true;
-        public UnityEvent onClick = new UnityEvent();
     }
 
     public class Slider : Behaviour
