@@ -18,14 +18,14 @@ public class EnemyHit : MonoBehaviour
     {
         // Damage applies only in mode 0, the head-to-head race; other modes ignore collisions
         // here.
-        if (col.gameObject.CompareTag("Player") && PlayerPrefs.GetInt(GameConstant.ModePref) == 0)
+        if (col.gameObject.CompareTag("Player") && PlayerPrefs.GetInt(GameConstant.ModePref) == 0 && health.transform.localScale.z > 0)
         {
             zScele = health.transform.localScale.z;
             zScele -= enemy_damageRate;
             health.transform.localScale = new Vector3(health.transform.localScale.x, health.transform.localScale.y, zScele);
 
-            // Every hit after health reaches zero also passes this test, so repeated collisions
-            // start further delayed completions.
+            // Hits after health reaches zero are ignored above, so only one delayed completion
+            // starts.
             if(zScele <= 0)
             {
                 StartCoroutine(DelayLevelComplete());

@@ -612,11 +612,13 @@ public class Gameplay_Script_Handler : MonoBehaviour
 
     /// <summary>
     /// timeScale drops only after half a second, so the pause dialog appears while the game is
-    /// still running. The value is set near zero rather than zero.
+    /// still running, and only if the dialog is still open. The value is set near zero rather than
+    /// zero.
     /// </summary>
     IEnumerator delayedTimeScaler_Pause ()
     {
         yield return new WaitForSeconds(0.5f);
+        if (!pause_dailoug.activeSelf) yield break;
         Time.timeScale = 1e-05f;
         Debug.Log("Interstitial Call Sent Now Show Ad = Pause Interstitial");
         if (PlayerPrefs.GetInt("RemoveAds") != 1)

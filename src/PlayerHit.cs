@@ -17,7 +17,8 @@ public class PlayerHit : MonoBehaviour
         {
             // Set for any collision, not only the tagged ones below.
             Gameplay_Script_Handler.gsh.hit_hurdle = true;
-            if (collision.gameObject.tag == "TrafficCar" || collision.gameObject.tag == "hurdle")
+            // A wrecked car (health already 0) takes no further hits while its effect runs.
+            if ((collision.gameObject.tag == "TrafficCar" || collision.gameObject.tag == "hurdle") && Gameplay_Script_Handler.gsh.healthFiller.fillAmount > 0)
             {
                 // The colour check runs before the subtraction, so the bar turns red on the hit
                 // after it reaches 0.3 or less.

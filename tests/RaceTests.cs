@@ -136,7 +136,7 @@ public class RaceTests : Play
         Run("hit Car0 TrafficCar1");
         Assert.Equal(Color.red, Get<Image>("Health").color);
         Assert.True(Shown("DamageEffect"));
-        Run("wait 2.2");
+        Run("wait 1", "hit Car0 TrafficCar1", "wait 1.2");
         Assert.True(Shown("HitVideoOffer"));
         Assert.False(Shown("DamageEffect"));
 
@@ -146,6 +146,8 @@ public class RaceTests : Play
         Assert.Equal(1f, Get<Image>("Health").fillAmount);
         Assert.InRange(TimeLeft, left + 19, left + 20);
         Assert.False(Get<Rigidbody>("Car0").isKinematic);
+        Run("wait 1");
+        Assert.False(Shown("LevelFailed"));
 
         Run("hit Car0 TrafficCar1", "hit Car0 TrafficCar1", "hit Car0 TrafficCar1", "hit Car0 TrafficCar1", "wait 2.5");
         Assert.False(Shown("HitVideoOffer"));
@@ -285,7 +287,8 @@ public class RaceTests : Play
     {
         Career(1, "hit Rival Car0", "hit Rival Car0", "hit Rival Car0");
         Assert.Equal(0.25f, Obj("RivalHealthBar").transform.localScale.z, 3);
-        Run("hit Rival Car0", "wait 1.9");
+        Run("hit Rival Car0", "hit Rival Car0", "wait 1.9");
+        Assert.Equal(0f, Obj("RivalHealthBar").transform.localScale.z, 3);
         Assert.False(Shown("LevelCompleteCanvas"));
         Run("wait 0.2");
         Assert.True(Shown("LevelComplete"));
@@ -329,6 +332,9 @@ public class RaceTests : Play
         Assert.Equal(1f, Time.timeScale);
         Assert.False(Shown("PauseDialogue"));
         Assert.True(Get<AudioSource>("Music").isPlaying);
+        Run("tap Gameplay_Script_Handler.pause_game_play", "wait 0.2", "tap Gameplay_Script_Handler.resume_game_play");
+        Assert.DoesNotContain("interstitial", Run("wait 0.5"));
+        Assert.Equal(1f, Time.timeScale);
 
         Assert.Contains("scene Level1", Run("tap Gameplay_Script_Handler.pause_game_play", "tap Gameplay_Script_Handler.restart_game_play"));
         Assert.Contains("scene Main_Menu", Run("wait 0.2", "tap Gameplay_Script_Handler.home", "wait 0.1"));
