@@ -9,8 +9,8 @@ public class HrefManager : MonoBehaviour
 {
     public List<HyperLinkDetails> hyperLinkDetails = new List<HyperLinkDetails>();
 
-    // Start is called before the first frame update
-    void Start()
+    // Paired with OnDisable, so the listener is back after each enable
+    void OnEnable()
     {
         gameObject.GetComponent<UnityEngine.UI.Extensions.TextPic>().onHrefClick.AddListener(OnHrefClick);
     }

@@ -238,6 +238,8 @@ public class MenuTests : Play
         Run("tap Menus_Script_Handler.RateUsDialgueActive", "tap Menus_Script_Handler.dont_like_rate");
         Assert.False(Shown("RateUsDialogue"));
         Assert.Contains("url https://play.google.com/store/apps/developer", Run("tap Menus_Script_Handler.moreAppsButton"));
+        Get<HrefManager>("PrivacyText").enabled = false;
+        Get<HrefManager>("PrivacyText").enabled = true;
         Assert.Contains("url https://studio.example/terms", Run("link terms"));
         Assert.DoesNotContain("url", Run("link refunds"));
     }
