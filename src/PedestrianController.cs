@@ -25,7 +25,7 @@ public class PedestrianController : MonoBehaviour
 
 	private void UpdateSpeed(out float carSpeed)
 	{
-		carSpeed = body.velocity.z;
+		carSpeed = transform.InverseTransformDirection(body.velocity).z;
 	}
 
 	private void OnAIUpdate(float steering, float brake, float throttle, bool isUpSideDown)

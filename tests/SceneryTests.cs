@@ -9,6 +9,8 @@ public class SceneryTests : Play
     {
         PlayerPrefs.SetInt(GameConstant.Season, 2);
         Engine.Play("Level1");
+        Obj("Pedestrian").transform.rotation = new Quaternion { y = 0.7071068f, w = 0.7071068f };
+        Get<Rigidbody>("Pedestrian").velocity = new Vector3(1.5f, 0, 0);
         Run("wait 1");
         Assert.InRange(Get<MeshRenderer>("WaterFall").material.mainTextureOffset.y, 0.45f, 0.55f);
         Assert.InRange(Obj("Windmill").transform.eulerAngles.y, 5.5f, 6.5f);
@@ -17,6 +19,7 @@ public class SceneryTests : Play
         Assert.Equal(1f, walker.parameters["Speed"]);
         Assert.Equal(9f, walker.parameters["Direction"], 3);
         Assert.Equal(RigidbodyConstraints.FreezeRotation, Get<Rigidbody>("Pedestrian").constraints);
+        Assert.Equal(1.5f, Get<TSTrafficAI>("Pedestrian").currentSpeed, 3);
         Assert.Equal(1200f, Get<TSSimpleCar_Wheel>("FrontLeftWheel").AntiRollBarForce, 3);
         Assert.Equal(-1200f, Get<TSSimpleCar_Wheel>("FrontRightWheel").AntiRollBarForce, 3);
     }

@@ -123,6 +123,14 @@ namespace UnityEngine
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public Transform root { get { return parent == null ? this : parent.root; } }
+
+        /// <summary>A world direction in this transform's own axes: turned by the inverse of rotation.</summary>
+        public Vector3 InverseTransformDirection(Vector3 v)
+        {
+            float x = -rotation.x, y = -rotation.y, z = -rotation.z, w = rotation.w;
+            float tx = 2 * (y * v.z - z * v.y), ty = 2 * (z * v.x - x * v.z), tz = 2 * (x * v.y - y * v.x);
+            return new Vector3(v.x + w * tx + y * tz - z * ty, v.y + w * ty + z * tx - x * tz, v.z + w * tz + x * ty - y * tx);
+        }
     }
 
     public class RectTransform : Transform { }
