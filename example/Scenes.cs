@@ -91,6 +91,7 @@ public static class Scenes
         menu.main_menu_screen = garage.main_menu_screen = main;
         menu.PlayButton = Make("PlayButton", main, true, typeof(Button));
         menu.privacyButton = Make("PrivacyButton", main, true, typeof(Image), typeof(Button));
+        menu.currentPrivacyLink = "https://studio.example/privacy";
         menu.RemoveAdsButton = Make("RemoveAds", main, true, typeof(Button));
         menu.restore = Make("RestoreButton", main, true, typeof(Button));
         menu.XPText = Label("XP", main, "   0");

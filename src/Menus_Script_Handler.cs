@@ -146,7 +146,7 @@ public class Menus_Script_Handler : MonoBehaviour
         {
             SoundManager_Script._instance.buttonClickSound();
         }
-        Application.OpenURL("https://studio.example/privacy");
+        Application.OpenURL(currentPrivacyLink);
     }
     void Start()
     {
@@ -643,7 +643,7 @@ public class Menus_Script_Handler : MonoBehaviour
             case 4:
                 QualitySettings.SetQualityLevel(4, false);
                 QualitySettings.vSyncCount = 0;
-                QualitySettings.antiAliasing = 1;
+                QualitySettings.antiAliasing = 2;
                 lowButton.transform.GetChild(0).gameObject.SetActive(false);
                 mediumButton.transform.GetChild(0).gameObject.SetActive(false);
                 highButton.transform.GetChild(0).gameObject.SetActive(true);

@@ -79,8 +79,8 @@ public class SoundManager_Script : MonoBehaviour
     {
         transform.GetChild(0).GetComponent<AudioSource>().clip = temp;
         transform.GetChild(0).GetComponent<AudioSource>().Play();
-        // Every new track starts at 0.08, overriding the saved music volume until it is set again.
-        transform.GetChild(0).GetComponent<AudioSource>().volume = 0.08f;
+        // Every new track starts at the saved music volume, 0.08 while none is saved.
+        transform.GetChild(0).GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("savedMusicVolume", 0.08f);
     }
 
     public void gp_Sound_Stop()
