@@ -120,7 +120,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
     public GameObject watchVideo_reward_doublexp;
     public Image nosfilling;
 
-    bool isDamage_Reward, isTime_Reward, idDoubleXP_Reward;
+    bool isDamage_Reward, isTime_Reward, isDoubleXP_Reward;
 
     #region Rewarded video calls
 
@@ -150,7 +150,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
         {
             RespawnAfterReward_Time ();
         }
-        if(idDoubleXP_Reward)
+        if(isDoubleXP_Reward)
         {
             AfterReward_DoubleXP ();
         }
@@ -164,7 +164,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
     {
         isDamage_Reward = true;
         isTime_Reward = false;
-        idDoubleXP_Reward = false;
+        isDoubleXP_Reward = false;
         RewardedAd ();
     }
 
@@ -172,13 +172,13 @@ public class Gameplay_Script_Handler : MonoBehaviour
     {
         isDamage_Reward = false;
         isTime_Reward = true;
-        idDoubleXP_Reward = false;
+        isDoubleXP_Reward = false;
         RewardedAd ();
     }
 
     public void WatchVideoClicked_DoubleXp ()
     {
-        idDoubleXP_Reward = true;
+        isDoubleXP_Reward = true;
         isDamage_Reward = false;
         isTime_Reward = false;
         RewardedAd ();
@@ -383,8 +383,8 @@ public class Gameplay_Script_Handler : MonoBehaviour
         Debug.Log ("Hide Banner and Log Screen Event Call Sent");
         Time.timeScale = 1f;
         PlayerPrefs.SetInt("ChartBoastPart", 1);
-        isRemoveDamage = PlayerPrefs.GetInt ("RemoveDamage") == 1 ? true : false;
-        isDoubleTime = PlayerPrefs.GetInt ("DoubleTime") == 1 ? true : false;
+        isRemoveDamage = PlayerPrefs.GetInt ("RemoveDamage") == 1;
+        isDoubleTime = PlayerPrefs.GetInt ("DoubleTime") == 1;
         // Mode 0 is the timed mode: seven traffic cars and a timer. Other modes show the distance
         // bars and spawn three cars without setting a timer.
         if (PlayerPrefs.GetInt(GameConstant.ModePref) == 0)
@@ -397,8 +397,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
             // For example, a level allowing 90 seconds gets 180 with the double-time option.
             if (isDoubleTime)
             {
-                float val = timeAllow[selectedLevel_Prefs - 1] * 2f;
-                timeBar.transform.GetChild (0).GetComponent<TimeScript> ().TimerVal = val;
+                timeBar.transform.GetChild (0).GetComponent<TimeScript> ().TimerVal = timeAllow[selectedLevel_Prefs - 1] * 2f;
             }
             else
             {
@@ -501,9 +500,9 @@ public class Gameplay_Script_Handler : MonoBehaviour
     /// showingPrimaryObjectives unchanged, so Ok_dailoug_pressed hides the buttons only if a
     /// primary objective was shown earlier.
     /// </summary>
-    void initializeObjective_Text (int temp)
+    void initializeObjective_Text (int index)
     {
-        objectives.text = totalLevels[selectedLevel_Prefs].GetComponent<LevelViewModel_Handler> ().secObjective[temp];
+        objectives.text = totalLevels[selectedLevel_Prefs].GetComponent<LevelViewModel_Handler> ().secObjective[index];
         objective_dailoug.SetActive (true);
     }
 
@@ -517,9 +516,9 @@ public class Gameplay_Script_Handler : MonoBehaviour
         initializeObjective_Text ();
     }
 
-    public void showSecondaryObjectives (int temp)
+    public void showSecondaryObjectives (int index)
     {
-        initializeObjective_Text (temp);
+        initializeObjective_Text (index);
     }
 
     #region Update
@@ -840,7 +839,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
     {
         if (PlayerPrefs.GetInt(GameConstant.ModePref) == 0)
         {
-            for (int i = 0; i < (11); i++)
+            for (int i = 0; i < 11; i++)
             {
                 yield return null;
                 if (SoundManager_Script._instance != null)
@@ -857,7 +856,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
         {
             if (rank_first)
             {
-                for (int i = 0; i < (11); i++)
+                for (int i = 0; i < 11; i++)
                 {
                     yield return null;
                     if (SoundManager_Script._instance != null)
@@ -872,7 +871,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
             }
             else
             {
-                for (int i = 0; i < (11); i++)
+                for (int i = 0; i < 11; i++)
                 {
                     yield return null;
                     if (SoundManager_Script._instance != null)
