@@ -52,7 +52,7 @@ public class RewardTimer : MonoBehaviour {
             seconds = TimerVal % 60;
             if (!Stop)
             {
-                TimerText.text = string.Format("{0:00}:{1:00}", minutes, seconds).ToString();
+                TimerText.text = string.Format("{0:00}:{1:00}", minutes, seconds);
             }
         }
         else if (!Stop)
