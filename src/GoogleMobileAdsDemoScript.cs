@@ -62,10 +62,9 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
     fpsStyle.normal.textColor = new Color (0.0f, 0.0f, 0.5f, 1.0f);
         
 
-    // Holds seconds per frame, not milliseconds; on the first frames it is still 0, so the
-    // division below yields infinity until Update has run.
-    float msec = this.deltaTime;
-    float fps = 1.0f / msec;
+    // deltaTime holds seconds per frame; on the first frames it is still 0, so the division
+    // below yields infinity until Update has run.
+    float fps = 1.0f / this.deltaTime;
     string text = string.Format("{0:0.} fps", fps);
         GUI.Label(rect, text, fpsStyle);
 

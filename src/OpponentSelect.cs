@@ -9,8 +9,7 @@ public class OpponentSelect : MonoBehaviour
     private void Start()
     {
         // The int overload excludes its maximum, and the sprite array needs at least one entry.
-        int temp = Random.Range(0, selectedOpponent.Length);
-       lastSprite.sprite = selectedOpponent[temp];
+        lastSprite.sprite = selectedOpponent[Random.Range(0, selectedOpponent.Length)];
         lastSprite.SetNativeSize();
     }
 }

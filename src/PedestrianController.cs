@@ -18,9 +18,9 @@ public class PedestrianController : MonoBehaviour
 
 		locomotion = new Locomotion(animator);
 
-		TSTrafficAI tSTrafficAI = GetComponent<TSTrafficAI>();
-        tSTrafficAI.OnUpdateAI = OnAIUpdate;
-        tSTrafficAI.UpdateCarSpeed = UpdateSpeed;
+		TSTrafficAI trafficAI = GetComponent<TSTrafficAI>();
+        trafficAI.OnUpdateAI = OnAIUpdate;
+        trafficAI.UpdateCarSpeed = UpdateSpeed;
 	}
 
 	private void UpdateSpeed(out float carSpeed)
