@@ -480,9 +480,9 @@ public class Menus_Script_Handler : MonoBehaviour
     /// With activation held back, Unity stops async progress at 0.9. The loop waits for that point
     /// and then allows the switch.
     /// </summary>
-    IEnumerator SceneLoader(int val)
+    IEnumerator SceneLoader(int buildIndex)
     {
-        AsyncOperation loading = SceneManager.LoadSceneAsync(val);
+        AsyncOperation loading = SceneManager.LoadSceneAsync(buildIndex);
         loading.allowSceneActivation = false;
         while (loading.progress < 0.9f)
         {
@@ -507,18 +507,18 @@ public class Menus_Script_Handler : MonoBehaviour
     }
 
 
-    public void settingsDialoug(bool temp)
+    public void settingsDialoug(bool show)
     {
         if (SoundManager_Script._instance != null)
         {
             SoundManager_Script._instance.buttonClickSound();
         }
 
-        if (temp)
+        if (show)
         {
             settings_Dialoug.SetActive(true);
         }
-        else if (!temp)
+        else if (!show)
         {
             settings_Dialoug.SetActive(false);
         }
@@ -610,13 +610,13 @@ public class Menus_Script_Handler : MonoBehaviour
     /// button is its selected marker. Passing false to SetQualityLevel skips the costly changes
     /// that are applied immediately.
     /// </summary>
-    public void changeQuality_Settings(int temp)
+    public void changeQuality_Settings(int qualityLevel)
     {
         if (SoundManager_Script._instance != null)
         {
             SoundManager_Script._instance.buttonClickSound();
         }
-        switch (temp)
+        switch (qualityLevel)
         {
 
 
@@ -627,7 +627,7 @@ public class Menus_Script_Handler : MonoBehaviour
                 lowButton.transform.GetChild(0).gameObject.SetActive(true);
                 mediumButton.transform.GetChild(0).gameObject.SetActive(false);
                 highButton.transform.GetChild(0).gameObject.SetActive(false);
-                PlayerPrefs.SetInt("Quality", temp);
+                PlayerPrefs.SetInt("Quality", qualityLevel);
                 break;
 
             case 3:
@@ -637,7 +637,7 @@ public class Menus_Script_Handler : MonoBehaviour
                 lowButton.transform.GetChild(0).gameObject.SetActive(false);
                 mediumButton.transform.GetChild(0).gameObject.SetActive(true);
                 highButton.transform.GetChild(0).gameObject.SetActive(false);
-                PlayerPrefs.SetInt("Quality", temp);
+                PlayerPrefs.SetInt("Quality", qualityLevel);
                 break;
 
             case 4:
@@ -647,7 +647,7 @@ public class Menus_Script_Handler : MonoBehaviour
                 lowButton.transform.GetChild(0).gameObject.SetActive(false);
                 mediumButton.transform.GetChild(0).gameObject.SetActive(false);
                 highButton.transform.GetChild(0).gameObject.SetActive(true);
-                PlayerPrefs.SetInt("Quality", temp);
+                PlayerPrefs.SetInt("Quality", qualityLevel);
                 break;
         }
 
