@@ -48,7 +48,7 @@ public class InAppResults : MonoBehaviour
                 break;
 
             case "com.sg.traffic.car.racing.simulator.removeads":
-                PlayerPrefs.SetInt("Ads Unlocked", 1);
+                PlayerPrefs.SetInt(GameConstant.removeAdsPrefs, 1);
                 PlayerPrefs.SetInt("RemoveAds", 1);
                 Menus_Script_Handler.msh.RemoveAdsButton.SetActive(false);
                 Menus_Script_Handler.msh.removeadsButton_Inapp.interactable = false;
@@ -83,7 +83,7 @@ public class InAppResults : MonoBehaviour
                 PlayerPrefs.SetInt
                     (GameConstant.unlockLevelsPref, Menus_Script_Handler.msh.level.Length);
                 Menus_Script_Handler.msh.level_selection_initaliztion();
-                PlayerPrefs.SetInt("Ads Unlocked", 1);
+                PlayerPrefs.SetInt(GameConstant.removeAdsPrefs, 1);
                 PlayerPrefs.SetInt("RemoveAds", 1);
                 Menus_Script_Handler.msh.RemoveAdsButton.SetActive(false);
                 gameObject.GetComponent<VehicleSelection>().UnlockAllCarMech();
