@@ -4,8 +4,6 @@ using UnityEngine;
 
 #pragma warning disable 0618
 
-using UnityEngine.Rendering;
-
 public class FinishLineScript : MonoBehaviour
 {
     public GameObject fireworks;

@@ -8,9 +8,3 @@ namespace UnityEngine.SceneManagement
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return Engine.RequestLoadAsync(sceneBuildIndex); }
     }
 }
-
-// Stand-in for UnityEngine.Rendering, which FinishLineScript names and uses nothing of.
-namespace UnityEngine.Rendering
-{
-    public enum AmbientMode { Skybox }
-}
